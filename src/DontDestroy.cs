@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class DontDestroy : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	
+		DontDestroyOnLoad(transform.gameObject);
+	}
+}

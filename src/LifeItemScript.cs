@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class LifeItemScript : ItemScript {
+	
+	public override void Init()
+	{
+		base.Init();
+		Attract = true;
+	}
+
+	protected override void ModifyScore()
+	{
+		Player.Heal();
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class LoadingScript : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	
+		Application.LoadLevel(3);
+	}
+}
