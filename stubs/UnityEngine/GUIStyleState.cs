@@ -1,0 +1,8 @@
+// Stand-in for UnityEngine.GUIStyleState.
+namespace UnityEngine
+{
+	public class GUIStyleState
+	{
+		public Texture2D background;
+	}
+}

@@ -1,0 +1,34 @@
+// Stand-in for UnityEngine.Mesh: holds its arrays.
+namespace UnityEngine
+{
+	public class Mesh : Object
+	{
+		public Vector3[] vertices = new Vector3[0];
+		public Vector2[] uv = new Vector2[0];
+		public int[] triangles = new int[0];
+		public Vector3[] normals = new Vector3[0];
+		public Color[] colors = new Color[0];
+
+		public void Clear()
+		{
+			vertices = new Vector3[0];
+			uv = new Vector2[0];
+			triangles = new int[0];
+			normals = new Vector3[0];
+			colors = new Color[0];
+		}
+
+		public void RecalculateNormals()
+		{
+			normals = new Vector3[vertices.Length];
+			for(int i = 0; i < normals.Length; i++)
+			{
+				normals[i] = Vector3.back;
+			}
+		}
+
+		public void RecalculateBounds()
+		{
+		}
+	}
+}

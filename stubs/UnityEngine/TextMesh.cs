@@ -1,0 +1,9 @@
+// Stand-in for UnityEngine.TextMesh: holds its text.
+namespace UnityEngine
+{
+	public class TextMesh : Component
+	{
+		public string text = "";
+		public float characterSize = 1.0f;
+	}
+}
