@@ -67,9 +67,13 @@ namespace UnityEngine
 			return ms_oScene;
 		}
 
-		/// Forgets the scene, the levels, time and input (for tests that start over in the same process).
+		/// Destroys the scene and forgets the levels, time and input (for tests that start over in the same process).
 		public static void Reset()
 		{
+			foreach(GameObject rGameObject in ms_oScene.ToArray())
+			{
+				DestroyNow(rGameObject);
+			}
 			ms_oScene.Clear();
 			ms_oPendingDestroys.Clear();
 			ms_oLevels.Clear();
