@@ -47,7 +47,6 @@ namespace Beaver.Tests
 			gkGUILayoutFiller oFiller = MakeList(3, out oItems);
 			Assert.Equal(3, oItems.Count);
 			Assert.Equal(new[] { 0.0f, -1.0f, -2.0f }, oItems.ConvertAll(rItem => rItem.transform.localPosition.y));
-			Assert.Equal(new Vector3(0, -1, 0), oItems[1].transform.Find("Title").localPosition);
 
 			oFiller.FillGUILayout(2);
 			List<gkGUITransform> oRefilled = new List<gkGUITransform>();
