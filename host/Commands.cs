@@ -85,7 +85,8 @@ namespace BeaverHost
 				Console.WriteLine("? no active object " + sName);
 				return false;
 			}
-			a_f2Point = Camera.main.WorldToScreenPoint(rTarget.transform.position);
+			gkInputTouch rTouch = rTarget.GetComponent<gkInputTouch>();
+			a_f2Point = rTouch != null ? rTouch.GetTouchZoneCenter() : (Vector2)Camera.main.WorldToScreenPoint(rTarget.transform.position);
 			return true;
 		}
 	}

@@ -18,6 +18,15 @@ namespace BeaverHost
 			}
 			foreach(GameObject rGameObject in UnityPlayer.SceneObjects())
 			{
+				gkInputTouch rTouch = rGameObject.active ? rGameObject.GetComponent<gkInputTouch>() : null;
+				if(rTouch != null && rTouch.enabled)
+				{
+					Vector2 f2Point = rTouch.GetTouchZoneCenter();
+					Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "touch \"{0}\" tap {1:F0} {2:F0}", rGameObject.name, f2Point.x, f2Point.y));
+				}
+			}
+			foreach(GameObject rGameObject in UnityPlayer.SceneObjects())
+			{
 				TextMesh rText = rGameObject.active ? rGameObject.GetComponent<TextMesh>() : null;
 				if(rText != null)
 				{
