@@ -95,6 +95,7 @@ namespace UnityEngine
 		public Component AddComponent(Type a_rType)
 		{
 			Component rComponent = (Component)Activator.CreateInstance(a_rType, true);
+			Cloner.InitSerializedFields(rComponent);
 			AttachComponent(rComponent);
 			if(m_bInScene)
 			{

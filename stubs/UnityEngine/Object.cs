@@ -197,6 +197,34 @@ namespace UnityEngine
 			}
 		}
 
+		/// Unity's serializer never leaves a script's serialized list, array or [Serializable] class field null.
+		public static void InitSerializedFields(Component a_rComponent)
+		{
+			if(a_rComponent.GetType().Assembly == typeof(Object).Assembly)
+			{
+				return;
+			}
+			for(Type rType = a_rComponent.GetType(); rType != typeof(MonoBehaviour) && rType != null; rType = rType.BaseType)
+			{
+				foreach(FieldInfo rField in rType.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					Type rFieldType = rField.FieldType;
+					if(rField.GetValue(a_rComponent) != null || !IsSerialized(rField) || rFieldType == typeof(string) || typeof(Object).IsAssignableFrom(rFieldType))
+					{
+						continue;
+					}
+					if(rFieldType.IsArray)
+					{
+						rField.SetValue(a_rComponent, Array.CreateInstance(rFieldType.GetElementType(), 0));
+					}
+					else if(rFieldType.IsClass && !rFieldType.IsAbstract && rFieldType.GetConstructor(Type.EmptyTypes) != null)
+					{
+						rField.SetValue(a_rComponent, Activator.CreateInstance(rFieldType));
+					}
+				}
+			}
+		}
+
 		private static bool IsSerialized(FieldInfo a_rField)
 		{
 			if(a_rField.IsNotSerialized)
