@@ -36,11 +36,7 @@ namespace BeaverHost
 			rPlayerScript.GlingSound = new AudioClip();
 			rPlayerScript.ExplosionSound = new AudioClip();
 			rPlayerScript.SwitchSound = new AudioClip();
-			WaterLevel rWater = rPlayer.GetComponent<WaterLevel>();
-			rWater.Wave = rWave;
-			rWater.WavePoints1 = new List<Vector3>();
-			rWater.WavePoints2 = new List<Vector3>();
-			rWater.WavePoints3 = new List<Vector3>();
+			rPlayer.GetComponent<WaterLevel>().Wave = rWave;
 
 			GameObject rHalo = Prefab("SwitchHalo", "Untagged");
 			rHalo.transform.localScale = Vector3.zero;
@@ -74,7 +70,6 @@ namespace BeaverHost
 			// The skeleton the elements pile on: 8 floors of 5 points, 10 apart, and 4 points for the small ones
 			SkeletalImplementationScript rSkeletal = rPlayer.GetComponent<SkeletalImplementationScript>();
 			rSkeletal.Wave = rWave;
-			rSkeletal.ListSmallElementsPlaced = new List<GameObject>();
 			rSkeletal.ExplosionSound = new AudioClip();
 			rSkeletal.TestSkeleton = Prefab("SkeletonPoint", "Untagged").transform;
 			rSkeletal.SkeletonElements = Make("SkeletonElements", null).transform;
@@ -107,10 +102,8 @@ namespace BeaverHost
 			LifeManager rLifeManager = rPlayer.GetComponent<LifeManager>();
 			rLifeManager.lifeContainerPrefab = Prefab("LifeContainer", "HUD");
 			rLifeManager.lifeContainerDepth = 30.0f;
-			rLifeManager.firstLifeContainerPosition = new gkGUIVector2();
 			rLifeManager.firstLifeContainerPosition.x = 0.05f;
 			rLifeManager.firstLifeContainerPosition.y = 0.9f;
-			rLifeManager.offsetBetweenLifeContainer = new gkGUIVector2();
 			rLifeManager.offsetBetweenLifeContainer.x = 0.06f;
 
 			// The HUD buttons, with the indices HUDManager.ActivateButton reads: 0 pause, 1 store, 2 back, 3 retry, 4 resume
@@ -129,12 +122,15 @@ namespace BeaverHost
 			rHUD.LayerPausePrefab.tag = "Pause";
 		}
 
-		/// What the game needs on the persistent main camera: the "DisplaceByAdHud" child that the HUD's bonus and store
-		/// buttons go under (moved aside for the banner until ads are removed), and the orthographic size the HUD's
-		/// world positions are laid out for (the view spans x -150..150, y -100..100).
+		/// What the game needs on the persistent main camera (call it once its components are on, before it is made a prefab):
+		/// the orthographic size the HUD's world positions are laid out for (the view spans x -150..150, y -100..100),
+		/// its OpenCloseStore hiding the HUD's bonus buttons while the store is open, and the "DisplaceByAdHud" child
+		/// that the bonus and store buttons go under (moved aside for the banner until ads are removed).
 		public static void DecorateCamera(GameObject a_rCamera)
 		{
 			a_rCamera.camera.orthographicSize = 100.0f;
+			a_rCamera.GetComponent<OpenCloseStore>().activationMode = OpenCloseStore.EActivationMode.DeactivateOnOpenActivateOnClose;
+			a_rCamera.GetComponent<OpenCloseStore>().isRecursive = true;
 			Make("DisplaceByAdHud", a_rCamera.transform, typeof(DisplaceByAdHud));
 		}
 
