@@ -4,7 +4,7 @@ using UnityEngine;
 
 namespace BeaverHost
 {
-	/// The typed input: wait, tap, press, release, key, show, quit.
+	/// The typed input: wait, tap, press, release, key, tapjoy, show, quit.
 	public static class Commands
 	{
 		/// Runs one command line; false once the player quits.
@@ -42,6 +42,9 @@ namespace BeaverHost
 			case "key":
 				UnityPlayer.Key(KeyCode.Escape);
 				Frames(1);
+				break;
+			case "tapjoy":
+				TapjoyPlugin.ReportEarnedTapPoints((int)Number(oWords, 1));
 				break;
 			case "show":
 				ShowCommand.Show();

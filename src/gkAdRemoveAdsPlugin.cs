@@ -1,0 +1,4 @@
+// Have the ads been removed? Set by gkAdRemoveAdsManager, read by what shows the ads.
+public class gkAdRemoveAdsPlugin {
+	public static bool adsRemoved;
+}
