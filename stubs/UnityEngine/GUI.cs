@@ -11,7 +11,8 @@ namespace UnityEngine
 			public string label;
 		}
 
-		internal static readonly List<DrawnButton> ms_oDrawnButtons = new List<DrawnButton>();
+		private static readonly List<DrawnButton> ms_oDrawnButtons = new List<DrawnButton>();
+		private static readonly List<Rect> ms_oPressedButtons = new List<Rect>();
 
 		/// The buttons drawn in the last frame's OnGUI.
 		public static List<DrawnButton> drawnButtons
@@ -44,21 +45,30 @@ namespace UnityEngine
 			return DrawButton(a_oRect, a_rImage != null ? a_rImage.name : "");
 		}
 
-		/// True when a touch that began on the button is released on it (GUI space: y down from the top).
+		/// True when a touch that went down on the button, while it was drawn, is released on it (GUI space: y down from the top).
 		private static bool DrawButton(Rect a_oRect, string a_sLabel)
 		{
 			DrawnButton oButton = new DrawnButton();
 			oButton.rect = a_oRect;
 			oButton.label = a_sLabel;
 			ms_oDrawnButtons.Add(oButton);
-			if(!Input.GetMouseButtonUp(0))
+			Vector3 f3Touch = Input.mousePosition;
+			bool bOnButton = a_oRect.Contains(new Vector2(f3Touch.x, Screen.height - f3Touch.y));
+			if(Input.GetMouseButtonDown(0) && bOnButton)
 			{
-				return false;
+				ms_oPressedButtons.Add(a_oRect);
 			}
-			Vector3 f3Release = Input.mousePosition;
-			Vector3 f3Press = Input.pressPosition;
-			return a_oRect.Contains(new Vector2(f3Release.x, Screen.height - f3Release.y))
-				&& a_oRect.Contains(new Vector2(f3Press.x, Screen.height - f3Press.y));
+			return Input.GetMouseButtonUp(0) && bOnButton && ms_oPressedButtons.Contains(a_oRect);
+		}
+
+		/// Before the frame's OnGUI calls.
+		internal static void BeginFrame()
+		{
+			ms_oDrawnButtons.Clear();
+			if(Input.GetMouseButtonDown(0))
+			{
+				ms_oPressedButtons.Clear();
+			}
 		}
 	}
 }

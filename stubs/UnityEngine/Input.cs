@@ -16,9 +16,6 @@ namespace UnityEngine
 		private static Vector3 ms_f3NextPosition;
 		private static readonly HashSet<KeyCode> ms_oNextKeysDown = new HashSet<KeyCode>();
 
-		/// Where button 0 went down last (pixels): GUI.Button takes a release only from a touch that began on it.
-		internal static Vector3 pressPosition;
-
 		public static Vector3 mousePosition
 		{
 			get { return ms_f3Position; }
@@ -65,10 +62,6 @@ namespace UnityEngine
 			ms_bUp = !ms_bNextHeld && ms_bHeld;
 			ms_bHeld = ms_bNextHeld;
 			ms_f3Position = ms_f3NextPosition;
-			if(ms_bDown)
-			{
-				pressPosition = ms_f3Position;
-			}
 			ms_oKeysDown.Clear();
 			ms_oKeysDown.UnionWith(ms_oNextKeysDown);
 			ms_oNextKeysDown.Clear();

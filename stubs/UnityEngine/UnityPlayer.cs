@@ -93,7 +93,10 @@ namespace UnityEngine
 			Time.Advance();
 			foreach(MonoBehaviour rBehaviour in RunningBehaviours())
 			{
-				StartOnce(rBehaviour);
+				if(IsRunning(rBehaviour))
+				{
+					StartOnce(rBehaviour);
+				}
 			}
 			RunLoop(1);
 			RunLoop(2);
@@ -106,7 +109,7 @@ namespace UnityEngine
 				}
 			}
 			RunLoop(3);
-			GUI.ms_oDrawnButtons.Clear();
+			GUI.BeginFrame();
 			RunLoop(4);
 			ProcessDestroys();
 			if(ms_iPendingLevel >= 0)
@@ -323,6 +326,11 @@ namespace UnityEngine
 			return oRunning;
 		}
 
+		private static bool IsRunning(MonoBehaviour a_rBehaviour)
+		{
+			return a_rBehaviour.m_bEnabled && a_rBehaviour.gameObject.m_bActive && !a_rBehaviour.m_bDestroyed && !a_rBehaviour.gameObject.m_bDestroyed;
+		}
+
 		private static void StartOnce(MonoBehaviour a_rBehaviour)
 		{
 			if(!a_rBehaviour.m_bStarted)
@@ -337,7 +345,7 @@ namespace UnityEngine
 		{
 			foreach(MonoBehaviour rBehaviour in RunningBehaviours())
 			{
-				if(!rBehaviour.m_bEnabled || !rBehaviour.gameObject.m_bActive || rBehaviour.m_bDestroyed || rBehaviour.gameObject.m_bDestroyed)
+				if(!IsRunning(rBehaviour))
 				{
 					continue;
 				}
