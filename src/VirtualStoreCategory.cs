@@ -14,7 +14,15 @@ public class VirtualStoreCategory
 
     public void ImportContent(string a_rGlobalPath, string a_rProjectRelativePath, string a_rFolderName)
     {
-		
+        name = VirtualStore.ExtractTitleFromFolderName(a_rFolderName);
+        SortedList<int, VirtualStoreItem> l_rSortedItems = new SortedList<int, VirtualStoreItem>();
+        foreach (System.IO.DirectoryInfo l_oItemDir in new System.IO.DirectoryInfo(a_rGlobalPath).GetDirectories())
+        {
+            VirtualStoreItem l_rItem = new VirtualStoreItem();
+            l_rItem.ImportContent(l_oItemDir.FullName, a_rProjectRelativePath + "/" + l_oItemDir.Name, l_oItemDir.Name);
+            l_rSortedItems.Add(VirtualStore.ExtractIndexFromFolderName(l_oItemDir.Name), l_rItem);
+        }
+        items.AddRange(l_rSortedItems.Values);
     }
 	
 	public void GrabItems(ref List<VirtualStoreItem> a_rItems)

@@ -72,6 +72,15 @@ public class VirtualStoreItem
     }
     public void ImportContent(string a_rGlobalPath, string a_rProjectRelativePath, string a_rFolderName)
     {
+        name = VirtualStore.ExtractTitleFromFolderName(a_rFolderName);
+        foreach (string l_rLine in System.IO.File.ReadAllLines(System.IO.Directory.GetFiles(a_rGlobalPath, "*.txt")[0]))
+        {
+            string[] l_rField = l_rLine.Split(new char[] { '=' }, 2);
+            System.Reflection.FieldInfo l_rFieldInfo = (l_rField.Length == 2) ? GetType().GetField(l_rField[0].Trim()) : null;
+            if (l_rFieldInfo != null)
+                l_rFieldInfo.SetValue(this, l_rFieldInfo.FieldType.IsEnum ? System.Enum.Parse(l_rFieldInfo.FieldType, l_rField[1].Trim())
+                    : System.Convert.ChangeType(l_rField[1].Trim(), l_rFieldInfo.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+        }
     }
     #endregion
 }
