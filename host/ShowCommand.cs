@@ -9,7 +9,15 @@ namespace BeaverHost
 	{
 		public static void Show()
 		{
-			Console.WriteLine("level " + Application.loadedLevel + " " + Application.loadedLevelName);
+			string sPause = "";
+			foreach(string sPauseName in new string[] { "VirtualStore", "HUDManager", "Interstitial", "RemoveAds" })
+			{
+				if(gkTime.IsTheCurrentPauseName(sPauseName))
+				{
+					sPause = ", paused (" + sPauseName + ")";
+				}
+			}
+			Console.WriteLine("level " + Application.loadedLevel + " " + Application.loadedLevelName + sPause);
 			foreach(GUI.DrawnButton oButton in GUI.drawnButtons)
 			{
 				Rect oRect = oButton.rect;
@@ -19,9 +27,9 @@ namespace BeaverHost
 			foreach(GameObject rGameObject in UnityPlayer.SceneObjects())
 			{
 				gkInputTouch rTouch = rGameObject.active ? rGameObject.GetComponent<gkInputTouch>() : null;
-				if(rTouch != null && rTouch.enabled)
+				Vector2 f2Point = rTouch != null && rTouch.enabled ? rTouch.GetTouchZoneCenter() : new Vector2(-1, -1);
+				if(f2Point.x >= 0 && f2Point.x <= UnityEngine.Screen.width && f2Point.y >= 0 && f2Point.y <= UnityEngine.Screen.height)
 				{
-					Vector2 f2Point = rTouch.GetTouchZoneCenter();
 					Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "touch \"{0}\" tap {1:F0} {2:F0}", rGameObject.name, f2Point.x, f2Point.y));
 				}
 			}
