@@ -45,6 +45,7 @@ namespace BeaverHost
 				break;
 			case "tapjoy":
 				TapjoyPlugin.ReportEarnedTapPoints((int)Number(oWords, 1));
+				Frames(1);
 				break;
 			case "show":
 				ShowCommand.Show();

@@ -60,8 +60,8 @@ namespace BeaverHost
 			GameObject rRemoveAds = Build.Quad("RemoveAds", rRoot, new Vector3(125, 72, 0), new Vector2(60, 20), typeof(gkAdRemoveAds), typeof(TextMesh));
 			rRemoveAds.GetComponent<TextMesh>().text = "Remove Ads";
 
-			Build.Object("PopUpMessage", rRoot, new Vector3(0, -95, -5), typeof(VirtualStorePopUpMessageView)).GetComponent<VirtualStorePopUpMessageView>().message =
-				Build.Text("PopUpMessageText", rRoot, new Vector3(0, -95, -5), "");
+			GameObject rPopUp = Build.Object("PopUpMessage", rRoot, new Vector3(0, -95, -5), typeof(VirtualStorePopUpMessageView), typeof(TextMesh));
+			rPopUp.GetComponent<VirtualStorePopUpMessageView>().message = rPopUp.GetComponent<TextMesh>();
 
 			GameObject rCategories = Build.Object("Categories", rRoot, new Vector3(0, 60, 0), typeof(gkGUITransform), typeof(gkGUILayout), typeof(VirtualStoreCategorySelectorView));
 			rCategories.GetComponent<gkGUITransform>().size = new Vector2(300, 160);
@@ -83,31 +83,31 @@ namespace BeaverHost
 			// The store's chrome shows while it is open; its screens wake, then hide until their menu begins.
 			OpenCloseMenu rOpenClose = rStore.GetComponent<OpenCloseMenu>();
 			rOpenClose.isRecursive = true;
-			rOpenClose.m_rObjectToActivates = new List<GameObject> { rNavigator, rCurrency, rBuyBucks, rFreeBucks, rRemoveAds };
+			rOpenClose.m_rObjectToActivates = new List<GameObject> { rNavigator, rCurrency, rBuyBucks, rFreeBucks, rRemoveAds, rPopUp };
 			Activation rHide = rStore.GetComponent<Activation>();
 			rHide.actionBeginEvent.handledEvent = gkSelectorHandleEvents.EEvent.Start;
 			rHide.isRecursive = true;
 			rHide.activate = false;
-			rHide.objectToActivates.gameObjects = new List<GameObject> { rBackground, rCategories, rItems, rNavigator, rCurrency, rBuyBucks, rFreeBucks, rRemoveAds };
+			rHide.objectToActivates.gameObjects = new List<GameObject> { rBackground, rCategories, rItems, rNavigator, rCurrency, rBuyBucks, rFreeBucks, rRemoveAds, rPopUp };
 			return UnityPlayer.MakePrefab(rStore);
 		}
 
 		private static gkGUITransform CategoryTemplate()
 		{
 			GameObject rCategory = Build.Object("Category", null, Vector3.zero, typeof(gkGUITransform), typeof(VirtualStoreCategoryView));
-			rCategory.GetComponent<gkGUITransform>().size = new Vector2(300, 30);
+			rCategory.GetComponent<gkGUITransform>().size = new Vector2(300, 26);
 			VirtualStoreCategoryView rView = rCategory.GetComponent<VirtualStoreCategoryView>();
-			GameObject rButton = Build.Quad("CategoryButton", rCategory.transform, new Vector3(0, -15, 0), new Vector2(300, 28),
+			GameObject rButton = Build.Quad("CategoryButton", rCategory.transform, new Vector3(0, -13, 0), new Vector2(300, 24),
 				typeof(VirtualStoreCategoryButtonAction), typeof(VirtualStoreMoveCategoryButtonTop));
 			VirtualStoreMoveCategoryButtonTop rMove = rButton.GetComponent<VirtualStoreMoveCategoryButtonTop>();
 			rMove.moveEvent.handledEvent = gkSelectorHandleEvents.EEvent.TouchBegin;
 			rMove.returnToPositionEvent.handledEvent = gkSelectorHandleEvents.EEvent.TouchEnd;
 			rMove.localMovement = new Vector3(0, -1, 0);
 			rView.categoryButtonAction = rButton.GetComponent<VirtualStoreCategoryButtonAction>();
-			rView.categoryNameTextMesh = Build.Text("CategoryName", rCategory.transform, new Vector3(0, -15, -1), "");
-			rView.categoryNameFormatTextMesh = Build.Text("CategoryNameShadow", rCategory.transform, new Vector3(1, -16, -1), "");
+			rView.categoryNameTextMesh = Build.Text("CategoryName", rCategory.transform, new Vector3(0, -13, -1), "");
+			rView.categoryNameFormatTextMesh = Build.Text("CategoryNameShadow", rCategory.transform, new Vector3(1, -14, -1), "");
 			rView.categoryTitleGUITransform = rView.categoryNameTextMesh.gameObject.AddComponent<gkGUITransform>();
-			rView.categoryIconRenderer = Build.Object("CategoryIcon", rCategory.transform, new Vector3(-130, -15, -1), typeof(MeshRenderer)).GetComponent<MeshRenderer>();
+			rView.categoryIconRenderer = Build.Object("CategoryIcon", rCategory.transform, new Vector3(-130, -13, -1), typeof(MeshRenderer)).GetComponent<MeshRenderer>();
 			return UnityPlayer.MakePrefab(rCategory).GetComponent<gkGUITransform>();
 		}
 
@@ -147,7 +147,7 @@ namespace BeaverHost
 			GameObject rCamera = Build.Object("Main Camera", null, new Vector3(0, 0, -100), typeof(Camera), typeof(AudioSource), typeof(IntroMenu),
 				typeof(LevelManagerScript), typeof(LevelMenu), typeof(CameraPersistenteReferences), typeof(OpenCloseStore), typeof(DontDestroy));
 			rCamera.tag = "MainCamera";
-			rCamera.GetComponent<Camera>().orthographicSize = 320.0f / 3.0f;
+			rCamera.GetComponent<Camera>().orthographicSize = 100.0f;
 			LevelMenu rLevelMenu = rCamera.GetComponent<LevelMenu>();
 			rLevelMenu.enabled = false;
 			rLevelMenu.TextureBackButtonUp = Build.Texture("Back");

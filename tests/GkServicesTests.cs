@@ -36,6 +36,33 @@ namespace Beaver.Tests
 
 		#region Remove ads and in-app purchases
 		[Fact]
+		public void APaidBucksPackCreditsTheBucksAndRemovesTheAds()
+		{
+			Start(RuntimePlatform.IPhonePlayer);
+			new GameObject("Purchases").AddComponent<gkInAppPurchaseManager>();
+			VirtualStoreItem oPack = new VirtualStoreItem();
+			oPack.identifier = VirtualStoreCurrency.currencyAmountIdentifier;
+			oPack.isInAppPurchase = true;
+			oPack.inAppPurchaseNameIPhone = "BucksPack1";
+			oPack.quantity = 10000;
+			Assert.Contains("[alert] Purchase Error", Output(delegate { VirtualStore.BuyItem(oPack); }));
+			Assert.Equal(0, VirtualStoreCurrency.currencyAmount);
+			Assert.False(gkAdRemoveAdsPlugin.adsRemoved);
+			StoreKitBinding.paid = true;
+			try
+			{
+				VirtualStore.BuyItem(oPack);
+			}
+			finally
+			{
+				StoreKitBinding.paid = false;
+			}
+			Assert.Equal(10000, VirtualStoreCurrency.currencyAmount);
+			Assert.True(gkAdRemoveAdsPlugin.adsRemoved);
+			gkAdRemoveAdsPlugin.adsRemoved = false;
+		}
+
+		[Fact]
 		public void RemoveAdsUnpaidAlertsAndKeepsTheAdsPaidRemovesThemForGood()
 		{
 			Start(RuntimePlatform.IPhonePlayer);
