@@ -122,18 +122,6 @@ namespace BeaverHost
 			rHUD.LayerPausePrefab.tag = "Pause";
 		}
 
-		/// What the game needs on the persistent main camera (call it once its components are on, before it is made a prefab):
-		/// the orthographic size the HUD's world positions are laid out for (the view spans x -150..150, y -100..100),
-		/// its OpenCloseStore hiding the HUD's bonus buttons while the store is open, and the "DisplaceByAdHud" child
-		/// that the bonus and store buttons go under (moved aside for the banner until ads are removed).
-		public static void DecorateCamera(GameObject a_rCamera)
-		{
-			a_rCamera.camera.orthographicSize = 100.0f;
-			a_rCamera.GetComponent<OpenCloseStore>().activationMode = OpenCloseStore.EActivationMode.DeactivateOnOpenActivateOnClose;
-			a_rCamera.GetComponent<OpenCloseStore>().isRecursive = true;
-			Make("DisplaceByAdHud", a_rCamera.transform, typeof(DisplaceByAdHud));
-		}
-
 		/// The Resources the game loads by path, registered once: the skeleton's root animation, the malus materials
 		/// (whose texture width sets the malus frame rate), a sound in each element sound folder, and the patterns.
 		private static void RegisterResources()

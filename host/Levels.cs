@@ -13,7 +13,7 @@ namespace BeaverHost
 			UnityPlayer.RegisterLevel(0, "Intro", BuildIntro);
 			UnityPlayer.RegisterLevel(1, "LevelMenu", delegate { });
 			UnityPlayer.RegisterLevel(2, "Loading", BuildLoading);
-			UnityPlayer.RegisterLevel(3, "Game", delegate { });
+			UnityPlayer.RegisterLevel(3, "Game", GameLevel.Build);
 		}
 
 		/// The intro: the persistent objects, made once, and the first-launch gifts, begun at the start.
