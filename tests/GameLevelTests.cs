@@ -1,0 +1,135 @@
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Beaver.Tests
+{
+	/// The game level through the host: from the intro to level 1 of the level menu, then the player's part.
+	public class GameLevelTests
+	{
+		private const string c_sPlay = "wait 1;tap 240 160;wait 1;tap 80 175;wait 0.2;";
+
+		/// The values a text showed, in order.
+		private static string[] Shown(string a_sOutput, string a_sPattern)
+		{
+			MatchCollection oMatches = Regex.Matches(a_sOutput, "^text " + a_sPattern + "\r?$", RegexOptions.Multiline);
+			string[] oValues = new string[oMatches.Count];
+			for(int i = 0; i < oMatches.Count; i++)
+			{
+				oValues[i] = oMatches[i].Groups[1].Value;
+			}
+			return oValues;
+		}
+
+		private static int[] Bucks(string a_sOutput)
+		{
+			return System.Array.ConvertAll(Shown(a_sOutput, @"Field: (\d+)"), int.Parse);
+		}
+
+		[Fact]
+		public void ARunCreditsCoinsFiveBucksEachAndTheRaisedWaveRidesOverThem()
+		{
+			using(HostRun oHost = new HostRun())
+			{
+				int[] oBucks = Bucks(oHost.Run(c_sPlay + "show;wait 6;show;press 240 300;wait 1;show;wait 8;show"));
+				Assert.True(oBucks[1] > oBucks[0] && (oBucks[1] - oBucks[0]) % 5 == 0);
+				Assert.Equal(oBucks[2], oBucks[3]);
+			}
+		}
+
+		[Fact]
+		public void EachBonusButtonUsesOneAmmoThenWaitsForItsCooldown()
+		{
+			using(HostRun oHost = new HostRun())
+			{
+				string sOutput = oHost.Run(c_sPlay + "show;tap BonusSwitch(Clone);tap BonusMagnetism(Clone);tap BonusSpeed(Clone);tap BonusBomb(Clone);"
+					+ "tap BonusDynamite(Clone);wait 1;tap BonusDynamite(Clone);wait 0.1;show;wait 9;tap BonusDynamite(Clone);wait 0.1;show");
+				Assert.Equal(new string[] { "5", "4", "4" }, Shown(sOutput, @"BonusSwitch\(Clone\): (\d+)"));
+				Assert.Equal(new string[] { "5", "4", "4" }, Shown(sOutput, @"BonusBomb\(Clone\): (\d+)"));
+				Assert.Equal(new string[] { "5", "4", "3" }, Shown(sOutput, @"BonusDynamite\(Clone\): (\d+)"));
+			}
+		}
+
+		[Fact]
+		public void LosingEveryLifeEndsTheGameWithTheDistanceTheBonusMeterAndTheHighScore()
+		{
+			using(HostRun oHost = new HostRun())
+			{
+				string sOutput = oHost.Run(c_sPlay + "press 240 300;wait 140;release;wait 60;show");
+				Assert.Contains("text CenterScreenText: Game Over", sOutput);
+				string sDistance = Shown(sOutput, @"CurrentScoreText: (\d+) m")[0];
+				Assert.Contains("[gamecenter] score " + sDistance + " -> Beaver_HighScores_Level1", sOutput);
+				Assert.Contains("[giftiz] mission complete", sOutput);
+				Assert.Equal(new string[] { "1000" }, Shown(sOutput, @"BonusMeterText: (\d+)"));
+				Assert.Contains("HighScore_Level0\t" + sDistance, System.IO.File.ReadAllText(oHost.prefsFile));
+			}
+		}
+
+		[Fact]
+		public void AHeartContinuesTheRunAfterTheGameOver()
+		{
+			using(HostRun oHost = new HostRun())
+			{
+				string sOutput = oHost.Run(c_sPlay + "wait 25;show;tap Heart(Clone);wait 3;show;wait 40;show");
+				Assert.Equal(new string[] { "Game Over", "", "Game Over" }, Shown(sOutput, "CenterScreenText: (.*)"));
+				Assert.Equal(new string[] { "2", "1" }, Shown(sOutput, @"Heart\(Clone\): (\d+)"));
+				string[] oDistances = Shown(sOutput, @"Field: (\d+) m");
+				Assert.True(int.Parse(oDistances[1]) > int.Parse(oDistances[0]));
+			}
+		}
+
+		[Fact]
+		public void ThePauseMenuStopsTheRunResumesRetriesAndGoesBack()
+		{
+			using(HostRun oHost = new HostRun())
+			{
+				string sOutput = oHost.Run(c_sPlay + "wait 2;tap PauseButton(Clone);show;wait 2;show;tap ResumePauseButton(Clone);wait 1;show;"
+					+ "tap PauseButton(Clone);tap RetryPauseButton(Clone);wait 0.5;tap InterstitialHelp(Clone);wait 0.1;show;"
+					+ "tap PauseButton(Clone);tap BackPauseButton(Clone);wait 0.1;show");
+				string[] oDistances = Shown(sOutput, @"Field: (\d+) m");
+				Assert.Equal(oDistances[0], oDistances[1]);
+				Assert.True(int.Parse(oDistances[2]) > int.Parse(oDistances[1]) && int.Parse(oDistances[3]) < int.Parse(oDistances[2]));
+				Assert.Contains("touch \"ResumePauseButton(Clone)\"", sOutput);
+				Assert.Contains("[level] 1 LevelMenu", sOutput);
+			}
+		}
+
+		[Fact]
+		public void ARetryShowsTheInterstitialAHelpClosedByATapOrByTimeAndAnAdEveryFifthTime()
+		{
+			using(HostRun oHost = new HostRun())
+			{
+				string sRetry = "tap PauseButton(Clone);tap RetryPauseButton(Clone);wait 0.5;tap InterstitialHelp(Clone);wait 0.1;";
+				string sOutput = oHost.Run(c_sPlay + "wait 25;tap RetryGameOverButton(Clone);wait 1;show;wait 2.5;show;" + sRetry + sRetry + sRetry
+					+ "tap PauseButton(Clone);tap RetryPauseButton(Clone);wait 1;show;wait 5;show");
+				Assert.Equal(new string[] { "level 3 Game, paused (Interstitial)", "level 3 Game", "level 3 Game, paused (Interstitial)", "level 3 Game" },
+					Regex.Matches(sOutput, "^level .*?(?=\r?$)", RegexOptions.Multiline).Select(oMatch => oMatch.Value));
+				Assert.Single(Shown(sOutput, "HelpText: (.*)"));
+				Assert.Single(Shown(sOutput, "AdText: (.*)"));
+				Assert.Equal("0 m", Shown(sOutput, @"Field: (\d+ m)")[0]);
+			}
+		}
+
+		[Fact]
+		public void TheHUDMovesAsideForTheBannerUntilAdsAreRemoved()
+		{
+			using(HostRun oHost = new HostRun())
+			{
+				string sOutput = oHost.Run(c_sPlay + "show;tapjoy 30000;wait 0.1;show");
+				Assert.Contains("[admob] banner created", sOutput);
+				Assert.Equal(new string[] { "282 62", "250 62" }, Touches(sOutput, "BonusSwitch(Clone)"));
+			}
+		}
+
+		private static string[] Touches(string a_sOutput, string a_sName)
+		{
+			MatchCollection oMatches = Regex.Matches(a_sOutput, "^touch \"" + Regex.Escape(a_sName) + "\" tap (.*?)\r?$", RegexOptions.Multiline);
+			string[] oPoints = new string[oMatches.Count];
+			for(int i = 0; i < oMatches.Count; i++)
+			{
+				oPoints[i] = oMatches[i].Groups[1].Value;
+			}
+			return oPoints;
+		}
+	}
+}
