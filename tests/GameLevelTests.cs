@@ -27,13 +27,15 @@ namespace Beaver.Tests
 		}
 
 		[Fact]
-		public void ARunCreditsCoinsFiveBucksEachAndTheRaisedWaveRidesOverThem()
+		public void ARunCreditsCoinsFiveBucksEachTheRaisedWaveRidesOverThemAndABonusItemGivesAmmo()
 		{
 			using(HostRun oHost = new HostRun())
 			{
-				int[] oBucks = Bucks(oHost.Run(c_sPlay + "show;wait 6;show;press 240 300;wait 1;show;wait 8;show"));
+				string sOutput = oHost.Run(c_sPlay + "show;wait 6;show;press 240 300;wait 1;show;wait 8;show;wait 3.8;release;wait 3;show");
+				int[] oBucks = Bucks(sOutput);
 				Assert.True(oBucks[1] > oBucks[0] && (oBucks[1] - oBucks[0]) % 5 == 0);
 				Assert.Equal(oBucks[2], oBucks[3]);
+				Assert.Equal(new string[] { "5", "5", "5", "5", "6" }, Shown(sOutput, @"BonusSpeed\(Clone\): (\d+)"));
 			}
 		}
 
