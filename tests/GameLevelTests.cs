@@ -40,6 +40,21 @@ namespace Beaver.Tests
 		}
 
 		[Fact]
+		public void TheAccountingCertificateDoublesWhatTheCoinsCredit()
+		{
+			using(HostRun oPlain = new HostRun())
+			using(HostRun oCertified = new HostRun())
+			{
+				int[] oPlainBucks = Bucks(oPlain.Run(c_sPlay + "show;wait 6;show"));
+				string sBuyCertificate = "wait 1;tap 240 160;wait 1;tapjoy 10000;wait 1;tap 400 278;wait 0.5;tap 240 152;wait 0.5;tap 240 184;wait 0.5;"
+					+ "tap UseItem;wait 0.5;key escape;wait 0.3;key escape;wait 0.5;tap 80 175;wait 0.2;";
+				int[] oCertifiedBucks = Bucks(oCertified.Run(sBuyCertificate + "show;wait 6;show"));
+				Assert.True(oPlainBucks[1] > oPlainBucks[0]);
+				Assert.Equal(2 * (oPlainBucks[1] - oPlainBucks[0]), oCertifiedBucks[1] - oCertifiedBucks[0]);
+			}
+		}
+
+		[Fact]
 		public void EachBonusButtonUsesOneAmmoThenWaitsForItsCooldown()
 		{
 			using(HostRun oHost = new HostRun())
