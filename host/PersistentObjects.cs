@@ -161,7 +161,7 @@ namespace BeaverHost
 			GameObject rDisplace = Build.Object("DisplaceByAdHud", rCamera.transform, Vector3.zero, typeof(DisplaceByAdHud));
 			GameObject rGameCenter = Build.Quad("GameCenterButton", rDisplace.transform, new Vector3(-130, -80, 30), new Vector2(36, 36), typeof(BeaverGameCenterShowLeaderboard));
 			Renderer("Renderer", rGameCenter.transform, Vector3.zero);
-			GameObject rGiftiz = Build.Quad("GiftizButton", rDisplace.transform, new Vector3(130, -80, 30), new Vector2(36, 36), typeof(GiftizButton));
+			GameObject rGiftiz = Build.Quad("GiftizButton", rDisplace.transform, new Vector3(110, -80, 30), new Vector2(36, 36), typeof(GiftizButton));
 			GiftizButton rGiftizButton = rGiftiz.GetComponent<GiftizButton>();
 			rGiftizButton.giftizRenderer = Renderer("Renderer", rGiftiz.transform, Vector3.zero);
 			rGiftizButton.giftizNaked = Build.Texture("GiftizNaked");
