@@ -85,7 +85,6 @@ namespace BeaverHost
 
 			// The bonus buttons (Switch, Magnetism, Speed, Bomb, Dynamite as BonusManagerScript lists them), their timer and the heart
 			BonusManagerScript rBonusManager = rPlayer.GetComponent<BonusManagerScript>();
-			rBonusManager.BonusPrefab = new List<Transform>();
 			foreach(string sBonus in new string[] { "Switch", "Magnetism", "Speed", "Bomb", "Dynamite" })
 			{
 				GameObject rButton = Button("Bonus" + sBonus, "Bonus", 24.0f, typeof(BonusScript), typeof(AudioSource), typeof(TextMesh));
@@ -195,8 +194,8 @@ namespace BeaverHost
 		private static GameObject Element(string a_sTag)
 		{
 			GameObject rElement = Prefab(a_sTag, a_sTag, typeof(ElementScript), typeof(AnimPlayerScript), typeof(PlayRandomSound));
-			rElement.GetComponent<PlayRandomSound>().ListWaveSounds = new List<AudioClip> { new AudioClip() };
-			rElement.GetComponent<PlayRandomSound>().ListStandSounds = new List<AudioClip> { new AudioClip() };
+			rElement.GetComponent<PlayRandomSound>().ListWaveSounds.Add(new AudioClip());
+			rElement.GetComponent<PlayRandomSound>().ListStandSounds.Add(new AudioClip());
 			return rElement;
 		}
 

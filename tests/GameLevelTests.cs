@@ -72,12 +72,13 @@ namespace Beaver.Tests
 		{
 			using(HostRun oHost = new HostRun())
 			{
-				string sOutput = oHost.Run(c_sPlay + "press 240 300;wait 140;release;wait 60;show");
+				string sOutput = oHost.Run(c_sPlay + "press 240 300;wait 150;show");
 				Assert.Contains("text CenterScreenText: Game Over", sOutput);
 				string sDistance = Shown(sOutput, @"CurrentScoreText: (\d+) m")[0];
 				Assert.Contains("[gamecenter] score " + sDistance + " -> Beaver_HighScores_Level1", sOutput);
 				Assert.Contains("[giftiz] mission complete", sOutput);
 				Assert.Equal(new string[] { "1000" }, Shown(sOutput, @"BonusMeterText: (\d+)"));
+				Assert.Contains("[gamecenter] score 6000 -> MaxBeaverBucks", sOutput);
 				Assert.Contains("HighScore_Level0\t" + sDistance, System.IO.File.ReadAllText(oHost.prefsFile));
 			}
 		}
