@@ -145,7 +145,7 @@ namespace BeaverHost
 			}
 			// Children at their offsets from the pattern's start, on the line the beaver rides when the wave rests (y -9)
 			Pattern("Pattern Coins/Easy/Line", "SmallCoin", 0, -9, "SmallCoin", 10, -9, "SmallCoin", 20, -9, "SmallCoin", 30, -9, "SmallCoin", 40, -9);
-			Pattern("Pattern Coins/Medium/Line", "MediumCoin", 0, -9, "MediumCoin", 20, -9, "MediumCoin", 40, -9);
+			Pattern("Pattern Coins/Medium/Line", "MediumCoin", 0, -9, "Dynamite", 20, -9, "MediumCoin", 40, -9);
 			Pattern("Pattern Coins/Hard/Arc", "MediumCoin", 0, -9, "BigCoin", 20, 30, "MediumCoin", 40, -9);
 			Pattern("Pattern Malus/Easy/One", "SmallMalus", 0, -9);
 			Pattern("Pattern Malus/Medium/Two", "MediumMalus", 0, -9, "SmallMalus", 40, 30);

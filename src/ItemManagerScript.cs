@@ -473,7 +473,7 @@ public class ItemManagerScript : MonoBehaviour {
 			GameObject TempGO;
 			if(ListPattern[CurrentPattern][i].tag == "Dynamite")
 			{
-				TempGO = Factory.InstantiateDynamite(Pos, Quaternion.identity);
+				TempGO = Factory.InstantiateLaunchableDynamite(Pos, Quaternion.identity);
 
 				TempGO.transform.parent = TimeItems.transform;
 				TempGO.GetComponent<TimeItemScript>().Start();

@@ -73,6 +73,7 @@ namespace Beaver.Tests
 			using(HostRun oHost = new HostRun())
 			{
 				string sOutput = oHost.Run(c_sPlay + "press 240 300;wait 150;show");
+				Assert.DoesNotContain("Error:", sOutput);
 				Assert.Contains("text CenterScreenText: Game Over", sOutput);
 				string sDistance = Shown(sOutput, @"CurrentScoreText: (\d+) m")[0];
 				Assert.Contains("[gamecenter] score " + sDistance + " -> Beaver_HighScores_Level1", sOutput);
