@@ -210,10 +210,8 @@ namespace BeaverHost
 		/// A button: its touch zone is its unit quad, scaled to its size in world units.
 		private static GameObject Button(string a_sName, string a_sTag, float a_fSize, params Type[] a_oComponents)
 		{
-			GameObject rButton = Make(a_sName, null, a_oComponents);
-			rButton.AddComponent<MeshRenderer>();
+			GameObject rButton = BeaverHost.Build.Quad(a_sName, null, Vector3.zero, new Vector2(a_fSize, a_fSize), a_oComponents);
 			rButton.tag = a_sTag;
-			rButton.transform.localScale = new Vector3(a_fSize, a_fSize, 1.0f);
 			return rButton;
 		}
 
@@ -234,9 +232,7 @@ namespace BeaverHost
 
 		private static GameObject Make(string a_sName, Transform a_rParent, params Type[] a_oComponents)
 		{
-			GameObject rGameObject = new GameObject(a_sName, a_oComponents);
-			rGameObject.transform.parent = a_rParent;
-			return rGameObject;
+			return BeaverHost.Build.Object(a_sName, a_rParent, Vector3.zero, a_oComponents);
 		}
 	}
 }
