@@ -41,17 +41,6 @@ namespace UnityEngine
 			rState.wrapMode = a_rClip.wrapMode != WrapMode.Default ? a_rClip.wrapMode : wrapMode;
 		}
 
-		public AnimationClip GetClip(string a_sName)
-		{
-			AnimationState rState = FindState(a_sName);
-			return rState != null ? rState.clip : null;
-		}
-
-		public int GetClipCount()
-		{
-			return m_oStates.Count;
-		}
-
 		public bool isPlaying
 		{
 			get
@@ -65,12 +54,6 @@ namespace UnityEngine
 				}
 				return false;
 			}
-		}
-
-		public bool IsPlaying(string a_sName)
-		{
-			AnimationState rState = FindState(a_sName);
-			return rState != null && rState.enabled;
 		}
 
 		public bool Play()
@@ -157,10 +140,6 @@ namespace UnityEngine
 			{
 				rState.time = 0.0f;
 			}
-		}
-
-		public void Sample()
-		{
 		}
 
 		/// Called by the frame loop after Update.

@@ -16,10 +16,5 @@ namespace UnityEngine
 			get { return clip.length; }
 		}
 
-		public float normalizedTime
-		{
-			get { return length > 0.0f ? time / length : 0.0f; }
-			set { time = value * length; }
-		}
 	}
 }

@@ -46,9 +46,5 @@ namespace UnityEngine
 			UnityPlayer.quitRequested = true;
 		}
 
-		public static void OpenURL(string a_sUrl)
-		{
-			Debug.Log("[url] " + a_sUrl);
-		}
 	}
 }

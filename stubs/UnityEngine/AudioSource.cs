@@ -5,8 +5,6 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public bool loop;
-		public bool playOnAwake = true;
-		public bool mute;
 		public float volume = 1.0f;
 		public float pitch = 1.0f;
 		private float m_fPlayEnd = -1.0f;

@@ -72,17 +72,5 @@ namespace UnityEngine
 			return ScreenToWorldPoint(new Vector3(oPixelRect.x + a_f3Viewport.x * oPixelRect.width, oPixelRect.y + a_f3Viewport.y * oPixelRect.height, a_f3Viewport.z));
 		}
 
-		public Vector3 WorldToViewportPoint(Vector3 a_f3World)
-		{
-			Rect oPixelRect = pixelRect;
-			Vector3 f3Screen = WorldToScreenPoint(a_f3World);
-			return new Vector3((f3Screen.x - oPixelRect.x) / oPixelRect.width, (f3Screen.y - oPixelRect.y) / oPixelRect.height, f3Screen.z);
-		}
-
-		public Vector3 ScreenToViewportPoint(Vector3 a_f3Screen)
-		{
-			Rect oPixelRect = pixelRect;
-			return new Vector3((a_f3Screen.x - oPixelRect.x) / oPixelRect.width, (a_f3Screen.y - oPixelRect.y) / oPixelRect.height, a_f3Screen.z);
-		}
 	}
 }

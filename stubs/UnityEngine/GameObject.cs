@@ -254,16 +254,5 @@ namespace UnityEngine
 			return null;
 		}
 
-		public static GameObject FindWithTag(string a_sTag)
-		{
-			foreach(GameObject rGameObject in UnityPlayer.SceneObjects())
-			{
-				if(rGameObject.m_bActive && rGameObject.tag == a_sTag)
-				{
-					return rGameObject;
-				}
-			}
-			return null;
-		}
 	}
 }

@@ -34,11 +34,6 @@ namespace UnityEngine
 			mainTextureScale = a_rSource.mainTextureScale;
 		}
 
-		public void SetTextureOffset(string a_sProperty, Vector2 a_f2Offset) { mainTextureOffset = a_f2Offset; }
-		public void SetTextureScale(string a_sProperty, Vector2 a_f2Scale) { mainTextureScale = a_f2Scale; }
-		public Vector2 GetTextureOffset(string a_sProperty) { return mainTextureOffset; }
 		public void SetFloat(string a_sProperty, float a_fValue) { }
-		public void SetColor(string a_sProperty, Color a_oColor) { color = a_oColor; }
-		public Color GetColor(string a_sProperty) { return color; }
 	}
 }

@@ -8,7 +8,6 @@ namespace UnityEngine
 		public const float PI = (float)Math.PI;
 		public const float Deg2Rad = PI / 180.0f;
 		public const float Rad2Deg = 180.0f / PI;
-		public const float Infinity = float.PositiveInfinity;
 		public const float Epsilon = float.Epsilon;
 
 		public static float Sin(float a_f) { return (float)Math.Sin(a_f); }
@@ -26,16 +25,11 @@ namespace UnityEngine
 		public static int Max(int a_iA, int a_iB) { return a_iA > a_iB ? a_iA : a_iB; }
 		public static float Sign(float a_f) { return a_f >= 0.0f ? 1.0f : -1.0f; }
 		public static float Floor(float a_f) { return (float)Math.Floor(a_f); }
-		public static float Ceil(float a_f) { return (float)Math.Ceiling(a_f); }
 		public static float Round(float a_f) { return (float)Math.Round(a_f); }
 		public static int FloorToInt(float a_f) { return (int)Math.Floor(a_f); }
-		public static int CeilToInt(float a_f) { return (int)Math.Ceiling(a_f); }
-		public static int RoundToInt(float a_f) { return (int)Math.Round(a_f); }
 		public static float Clamp(float a_f, float a_fMin, float a_fMax) { return a_f < a_fMin ? a_fMin : (a_f > a_fMax ? a_fMax : a_f); }
 		public static int Clamp(int a_i, int a_iMin, int a_iMax) { return a_i < a_iMin ? a_iMin : (a_i > a_iMax ? a_iMax : a_i); }
 		public static float Clamp01(float a_f) { return Clamp(a_f, 0.0f, 1.0f); }
-		public static float Lerp(float a_fFrom, float a_fTo, float a_fT) { return a_fFrom + (a_fTo - a_fFrom) * Clamp01(a_fT); }
 		public static float Repeat(float a_f, float a_fLength) { return a_f - Floor(a_f / a_fLength) * a_fLength; }
-		public static bool Approximately(float a_fA, float a_fB) { return Math.Abs(a_fA - a_fB) < Math.Max(1e-6f * Math.Max(Math.Abs(a_fA), Math.Abs(a_fB)), 1e-6f); }
 	}
 }

@@ -18,17 +18,5 @@ namespace UnityEngine
 			colors = new Color[0];
 		}
 
-		public void RecalculateNormals()
-		{
-			normals = new Vector3[vertices.Length];
-			for(int i = 0; i < normals.Length; i++)
-			{
-				normals[i] = Vector3.back;
-			}
-		}
-
-		public void RecalculateBounds()
-		{
-		}
 	}
 }

@@ -6,12 +6,5 @@ namespace UnityEngine
 		public bool emit = true;
 		public bool enabled = true;
 
-		public void Emit()
-		{
-		}
-
-		public void ClearParticles()
-		{
-		}
 	}
 }

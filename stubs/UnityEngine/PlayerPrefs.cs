@@ -60,10 +60,6 @@ namespace UnityEngine
 			ms_oValues[a_sKey] = a_sValue;
 		}
 
-		public static bool HasKey(string a_sKey) { return ms_oValues.ContainsKey(a_sKey); }
-
-		public static void DeleteKey(string a_sKey) { ms_oValues.Remove(a_sKey); }
-
 		public static void Save()
 		{
 			if(ms_sFile == null)

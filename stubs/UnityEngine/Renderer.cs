@@ -27,9 +27,5 @@ namespace UnityEngine
 			set { sharedMaterial = value; }
 		}
 
-		public Material[] sharedMaterials
-		{
-			get { return new Material[] { m_rSharedMaterial }; }
-		}
 	}
 }

@@ -4,6 +4,5 @@ namespace UnityEngine
 	public class TextMesh : Component
 	{
 		public string text = "";
-		public float characterSize = 1.0f;
 	}
 }

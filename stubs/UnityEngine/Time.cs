@@ -12,11 +12,6 @@ namespace UnityEngine
 		public static float realtimeSinceStartup { get; internal set; }
 		public static int frameCount { get; internal set; }
 
-		public static float fixedDeltaTime
-		{
-			get { return c_fFrameStep; }
-		}
-
 		public static float timeScale
 		{
 			get { return ms_fTimeScale; }

@@ -62,12 +62,6 @@ namespace UnityEngine
 			set { rotation = Quaternion.Euler(value); }
 		}
 
-		public Vector3 localEulerAngles
-		{
-			get { return localRotation.eulerAngles; }
-			set { localRotation = Quaternion.Euler(value); }
-		}
-
 		public Vector3 lossyScale
 		{
 			get { return m_rParent == null ? localScale : Vector3.Scale(m_rParent.lossyScale, localScale); }
@@ -115,11 +109,6 @@ namespace UnityEngine
 			Rotate(new Vector3(a_fX, a_fY, a_fZ));
 		}
 
-		public int childCount
-		{
-			get { return m_oChildren.Count; }
-		}
-
 		public int GetChildCount()
 		{
 			return m_oChildren.Count;
@@ -152,23 +141,6 @@ namespace UnityEngine
 				rCurrent = rFound;
 			}
 			return rCurrent;
-		}
-
-		public Transform FindChild(string a_sName)
-		{
-			return Find(a_sName);
-		}
-
-		public bool IsChildOf(Transform a_rParent)
-		{
-			for(Transform rCurrent = this; rCurrent != null; rCurrent = rCurrent.m_rParent)
-			{
-				if(rCurrent == a_rParent)
-				{
-					return true;
-				}
-			}
-			return false;
 		}
 
 		public IEnumerator GetEnumerator()

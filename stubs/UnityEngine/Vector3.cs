@@ -40,20 +40,13 @@ namespace UnityEngine
 			return fMagnitude > 1e-5f ? a_f3Vector / fMagnitude : zero;
 		}
 
-		public static float Magnitude(Vector3 a_f3Vector) { return a_f3Vector.magnitude; }
 		public static float SqrMagnitude(Vector3 a_f3Vector) { return a_f3Vector.sqrMagnitude; }
 		public static float Distance(Vector3 a_f3A, Vector3 a_f3B) { return (a_f3A - a_f3B).magnitude; }
-		public static float Dot(Vector3 a_f3A, Vector3 a_f3B) { return a_f3A.x * a_f3B.x + a_f3A.y * a_f3B.y + a_f3A.z * a_f3B.z; }
 		public static Vector3 Cross(Vector3 a_f3A, Vector3 a_f3B)
 		{
 			return new Vector3(a_f3A.y * a_f3B.z - a_f3A.z * a_f3B.y, a_f3A.z * a_f3B.x - a_f3A.x * a_f3B.z, a_f3A.x * a_f3B.y - a_f3A.y * a_f3B.x);
 		}
 		public static Vector3 Scale(Vector3 a_f3A, Vector3 a_f3B) { return new Vector3(a_f3A.x * a_f3B.x, a_f3A.y * a_f3B.y, a_f3A.z * a_f3B.z); }
-		public static Vector3 Lerp(Vector3 a_f3From, Vector3 a_f3To, float a_fT)
-		{
-			a_fT = Mathf.Clamp01(a_fT);
-			return a_f3From + (a_f3To - a_f3From) * a_fT;
-		}
 		public static Vector3 Min(Vector3 a_f3A, Vector3 a_f3B) { return new Vector3(Mathf.Min(a_f3A.x, a_f3B.x), Mathf.Min(a_f3A.y, a_f3B.y), Mathf.Min(a_f3A.z, a_f3B.z)); }
 		public static Vector3 Max(Vector3 a_f3A, Vector3 a_f3B) { return new Vector3(Mathf.Max(a_f3A.x, a_f3B.x), Mathf.Max(a_f3A.y, a_f3B.y), Mathf.Max(a_f3A.z, a_f3B.z)); }
 
