@@ -54,7 +54,7 @@ namespace Beaver.Tests
 			Assert.Equal(oItems.GetRange(0, 2), oRefilled);
 			UnityPlayer.Step();
 			Assert.True(oItems[2] == null);
-			Assert.Equal(2, oFiller.layout.transform.childCount);
+			Assert.Equal(2, oFiller.layout.transform.GetChildCount());
 		}
 
 		[Fact]
