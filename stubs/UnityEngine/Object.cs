@@ -149,6 +149,10 @@ namespace UnityEngine
 					continue;
 				}
 				Component rNew = (Component)Activator.CreateInstance(rComponent.GetType(), true);
+				if(rComponent is Behaviour)
+				{
+					((Behaviour)rNew).m_bEnabled = ((Behaviour)rComponent).m_bEnabled;
+				}
 				a_rMap[rComponent] = rNew;
 				rClone.AttachComponent(rNew);
 			}
