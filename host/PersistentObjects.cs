@@ -23,6 +23,8 @@ namespace BeaverHost
 		private static GameObject Ads()
 		{
 			GameObject rAds = Build.Object("Ads", null, Vector3.zero, typeof(gkAdMobBannerManager), typeof(gkAdIAdBannerManager), typeof(gkAdFallbackOnAdMob));
+			// AdMob's banner comes through the fallback, while iAd has no ad to show
+			rAds.GetComponent<gkAdMobBannerManager>().createBannerOnAwake = false;
 			return UnityPlayer.MakePrefab(rAds);
 		}
 
@@ -49,6 +51,8 @@ namespace BeaverHost
 			rNavigatorView.title = Build.Text("Title", rNavigator.transform, Vector3.zero, "Shop");
 			rNavigatorView.titleShadow = Build.Text("TitleShadow", rNavigator.transform, new Vector3(1, -1, 1), "Shop");
 			rNavigatorView.guiTransformTitle = rNavigatorView.title.gameObject.AddComponent<gkGUITransform>();
+			GameObject rReturn = Build.Quad("Return", rNavigator.transform, new Vector3(-70, -5, 0), new Vector2(30, 20), typeof(VirtualStoreReturnButtonAction), typeof(TextMesh));
+			rReturn.GetComponent<TextMesh>().text = "Back";
 			GameObject rCurrency = Build.Object("Currency", rRoot, new Vector3(115, 100, 0), typeof(gkGUITransform), typeof(VirtualStoreCurrencyAmountView));
 			VirtualStoreCurrencyAmountView rCurrencyView = rCurrency.GetComponent<VirtualStoreCurrencyAmountView>();
 			rCurrencyView.label = Build.Text("Amount", rCurrency.transform, Vector3.zero, "");

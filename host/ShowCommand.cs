@@ -36,7 +36,7 @@ namespace BeaverHost
 			foreach(GameObject rGameObject in UnityPlayer.SceneObjects())
 			{
 				TextMesh rText = rGameObject.active ? rGameObject.GetComponent<TextMesh>() : null;
-				if(rText != null)
+				if(rText != null && (rText.renderer == null || rText.renderer.enabled))
 				{
 					Console.WriteLine("text " + rGameObject.name + ": " + rText.text);
 				}

@@ -7,7 +7,7 @@ public class VirtualStoreBuyBucksButtonView : MonoBehaviour
     #region MonoBehaviour
     private void Awake()
     {
-        VirtualStoreManager.onMenuBegin[(int)VirtualStoreManager.EVirtualStoreMenu.ItemSelector] += OnMenuBegin;
+        VirtualStoreManager.onMenuBegin[(int)VirtualStoreManager.EVirtualStoreMenu.All] += OnMenuBegin;
     }
 
     private void OnMenuBegin()

@@ -72,8 +72,9 @@ namespace Beaver.Tests
 		{
 			using(HostRun oHost = new HostRun())
 			{
-				string sOutput = oHost.Run(c_sPlay + "press 240 300;wait 150;show");
+				string sOutput = oHost.Run(c_sPlay + "show;press 240 300;wait 150;show");
 				Assert.DoesNotContain("Error:", sOutput);
+				Assert.Single(Shown(sOutput, "HighScoreText: (.*)"));
 				Assert.Contains("text CenterScreenText: Game Over", sOutput);
 				string sDistance = Shown(sOutput, @"CurrentScoreText: (\d+) m")[0];
 				Assert.Contains("[gamecenter] score " + sDistance + " -> Beaver_HighScores_Level1", sOutput);
@@ -126,6 +127,7 @@ namespace Beaver.Tests
 				Assert.Single(Shown(sOutput, "HelpText: (.*)"));
 				Assert.Single(Shown(sOutput, "AdText: (.*)"));
 				Assert.Equal("0 m", Shown(sOutput, @"Field: (\d+ m)")[0]);
+				Assert.DoesNotContain("ScoreText", sOutput);
 			}
 		}
 
@@ -134,8 +136,10 @@ namespace Beaver.Tests
 		{
 			using(HostRun oHost = new HostRun())
 			{
-				string sOutput = oHost.Run(c_sPlay + "show;tapjoy 30000;wait 0.1;show");
-				Assert.Contains("[admob] banner created", sOutput);
+				string sOutput = oHost.Run(c_sPlay + "show;tap StoreButton(Clone);wait 0.5;key escape;wait 0.3;tapjoy 30000;wait 0.1;show");
+				Assert.Equal(new string[] { "created", "removed", "created", "removed" },
+					Regex.Matches(sOutput, @"\[admob\] banner (\w+)").Select(oMatch => oMatch.Groups[1].Value));
+				Assert.True(sOutput.IndexOf("[admob]") > sOutput.IndexOf("[level] 3 Game"));
 				Assert.Equal(new string[] { "282 62", "250 62" }, Touches(sOutput, "BonusSwitch(Clone)"));
 			}
 		}

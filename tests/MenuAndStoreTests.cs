@@ -65,7 +65,8 @@ namespace Beaver.Tests
 		{
 			using(HostRun oHost = new HostRun())
 			{
-				string sOutput = oHost.Run(c_sToMenu + "show;" + c_sOpenStore + "show;tap 240 235;tap 240 232;show;tap 40 312;show");
+				string sOutput = oHost.Run(c_sToMenu + "show;" + c_sOpenStore + "show;tap 240 235;tap 240 232;show;tap 40 312;show;tap Return;show;tap Return;show",
+					"--platform IPhonePlayer");
 				string[] oShows = sOutput.Split("level 1 LevelMenu");
 				Assert.Contains("button \"Store\"", oShows[1]);
 				Assert.DoesNotContain("CategoryName", oShows[1]);
@@ -75,6 +76,9 @@ namespace Beaver.Tests
 				Assert.Matches("(?s)Title: Bonus.*ItemTitle: Dynamite.*ItemDescriptionText.*UseItem.*ItemTitle: Magnetism", oShows[3]);
 				Assert.Contains("Title: Get Bucks", oShows[4]);
 				Assert.DoesNotContain("text BuyBucks", oShows[4]);
+				Assert.Matches("(?s)touch \"BuyBucks\".*Title: Shop.*CategoryName: Bonus", oShows[5]);
+				Assert.Contains("button \"Store\"", oShows[6]);
+				Assert.DoesNotContain("\"Return\"", oShows[1] + oShows[6]);
 			}
 		}
 
