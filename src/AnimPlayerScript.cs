@@ -33,7 +33,7 @@ public class AnimPlayerScript : MonoBehaviour {
 	 	if (loop)
 			Index = Index % (LastFrame - FirstFrame) ;
 		else
-			Index = Mathf.Clamp(Index, 0, LastFrame - FirstFrame) ;
+			Index = Mathf.Clamp(Index, 0, LastFrame - FirstFrame - 1) ;
         SetFrameAtIndex(Index);
     }
 
@@ -64,7 +64,7 @@ public class AnimPlayerScript : MonoBehaviour {
 
 	public void SetAtLastFrame()
 	{
-		SetFrameAtIndex(LastFrame);
+		SetFrameAtIndex(LastFrame - FirstFrame - 1);
 	}
 
 	public void ReInitAnim()

@@ -417,10 +417,10 @@ public class BonusManagerScript : MonoBehaviour
 			    }
 			    else
 			    {
-					if (BonusCurrent.Fade)
+					if (BonusCurrent.Fade && !BonusCurrent.Active)
 			    	{
 						if (BonusCurrent.Button.GetComponent<AudioSource>().volume > 0f)
-			       			BonusCurrent.Button.GetComponent<AudioSource>().volume = 1f - BonusCurrent.DeltaTimeAccumulatedUse/2.0f;
+			       			BonusCurrent.Button.GetComponent<AudioSource>().volume = 1f - (BonusCurrent.DeltaTimeAccumulatedUse - BonusCurrent.Duration)/2.0f;
 						else
 						{
 							BonusCurrent.Button.GetComponent<AudioSource>().volume = 0f;
@@ -500,6 +500,9 @@ public class BonusManagerScript : MonoBehaviour
             case EBonusType.Switch:
                 TryActivateBonus(0);
                 break;
+			case EBonusType.Dynamite:
+				TryActivateBonus(4);
+				break;
         }
     }
     

@@ -446,10 +446,10 @@ public class CameraScript : MonoBehaviour
 		{
 			float a_fHeigth = LevelManager.GetHeightPlan(i);
 			float a_fScale =  LevelManager.GetScalePlan(i);
-			Plans[i][0].transform.position = new Vector3(-30,		a_fHeigth, (30+(10*(i))));
-			Plans[i][1].transform.position = new Vector3(a_fScale-30,	a_fHeigth, (30+(10*(i))));
-			Plans[i][2].transform.position = new Vector3((a_fScale*2)-30, a_fHeigth, (30+(10*(i))));
-			Plans[i][3].transform.position = new Vector3((a_fScale*3)-30, a_fHeigth, (30+(10*(i))));
+			Plans[i][0].transform.position = new Vector3(-30,		a_fHeigth, (30+(10*(i+1))));
+			Plans[i][1].transform.position = new Vector3(a_fScale-30,	a_fHeigth, (30+(10*(i+1))));
+			Plans[i][2].transform.position = new Vector3((a_fScale*2)-30, a_fHeigth, (30+(10*(i+1))));
+			Plans[i][3].transform.position = new Vector3((a_fScale*3)-30, a_fHeigth, (30+(10*(i+1))));
 		}
 		
 		float a_fScale2 =  LevelManager.GetScalePlan(4);

@@ -449,8 +449,8 @@ public class ItemManagerScript : MonoBehaviour {
 
 	private void InitPatternChoice()
 	{
-		ChooseNewPattern(ListCoinsPattern);
 		ChooseNewPattern(ListMalusPattern);
+		ChooseNewPattern(ListCoinsPattern);
 	}
 
 	public void AddItems(List<List<GameObject>> ListPattern)
@@ -1071,7 +1071,7 @@ public class ItemManagerScript : MonoBehaviour {
 			{
 				if(!ms.Remove)
 				{				
-					if(ListItems[i].tag == "Bonus")
+					if(ListItems[i].tag == "BonusItem")
 					{
 						Transform BorderOfBonus = ListItems[i].transform.GetChild(0);
 						if(BorderOfBonus.renderer.enabled)
@@ -1393,6 +1393,8 @@ public class ItemManagerScript : MonoBehaviour {
 		{
 			LaserMalus.RemoveAt(0);
 		}
+		
+		MissileMalus = null;
 		
 		while(ListItems.Count > 0)
 		{

@@ -12,6 +12,11 @@ public class VirtualStoreActivationOnOpen : MonoBehaviour
     {
         VirtualStoreManager.onOpen += OnStoreOpen;
     }
+
+    private void OnDestroy()
+    {
+        VirtualStoreManager.onOpen -= OnStoreOpen;
+    }
     #endregion
     #region Handlers
     /** Handler called when the store is open. **/

@@ -10,6 +10,11 @@ public class VirtualStoreBuyBucksButtonView : MonoBehaviour
         VirtualStoreManager.onMenuBegin[(int)VirtualStoreManager.EVirtualStoreMenu.All] += OnMenuBegin;
     }
 
+    private void OnDestroy()
+    {
+        VirtualStoreManager.onMenuBegin[(int)VirtualStoreManager.EVirtualStoreMenu.All] -= OnMenuBegin;
+    }
+
     private void OnMenuBegin()
     {
         if (VirtualStoreManager.currentMenu == VirtualStoreManager.EVirtualStoreMenu.None)

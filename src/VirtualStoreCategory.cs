@@ -20,7 +20,15 @@ public class VirtualStoreCategory
         {
             VirtualStoreItem l_rItem = new VirtualStoreItem();
             l_rItem.ImportContent(l_oItemDir.FullName, a_rProjectRelativePath + "/" + l_oItemDir.Name, l_oItemDir.Name);
-            l_rSortedItems.Add(VirtualStore.ExtractIndexFromFolderName(l_oItemDir.Name), l_rItem);
+            int l_iFolderIndex = VirtualStore.ExtractIndexFromFolderName(l_oItemDir.Name);
+            if (l_iFolderIndex >= 0)
+            {
+                l_rSortedItems.Add(l_iFolderIndex, l_rItem);
+            }
+            else
+            {
+                items.Add(l_rItem);
+            }
         }
         items.AddRange(l_rSortedItems.Values);
     }

@@ -23,6 +23,12 @@ public class VirtualStoreCategorySelectorView : MonoBehaviour
         m_rLayout = GetComponent<gkGUILayout>();
     }
 
+    private void OnDestroy()
+    {
+        VirtualStoreManager.onMenuBegin[(int)VirtualStoreManager.EVirtualStoreMenu.CategorySelector] -= OnMenuBegin;
+        VirtualStoreManager.onMenuEnd[(int)VirtualStoreManager.EVirtualStoreMenu.CategorySelector] -= OnMenuEnd;
+    }
+
     private void Start()
     {
         //First populate the categories.

@@ -25,7 +25,7 @@ public class VirtualStoreCurrencyAmountView : MonoBehaviour
     {
         if (label != null)
             label.text = string.Format("{0:#,0}", VirtualStoreCurrency.currencyAmount);
-        if (guiTransformTextContainer != null)
+        if (label != null && guiTransformTextContainer != null)
         {
             int length = label.text.Length;
             if (m_iLastLabelLength != length)

@@ -13,6 +13,10 @@ public class VirtualStoreNavigatorView : MonoBehaviour
     {
         VirtualStoreManager.onMenuBegin[ (int)VirtualStoreManager.EVirtualStoreMenu.All ] += OnMenuBegin;
     }
+    private void OnDestroy()
+    {
+        VirtualStoreManager.onMenuBegin[ (int)VirtualStoreManager.EVirtualStoreMenu.All ] -= OnMenuBegin;
+    }
     void Start()
     {
         GetComponent<gkGUITransform>().SetDirtyGUI();

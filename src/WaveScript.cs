@@ -245,6 +245,7 @@ public class WaveScript : MonoBehaviour {
 			Triangles[iTrioCount+2] = (Water.SineWaves.Count*2 + Water.GraphicWavePoints.Count)*2 + Water.SineWaves.Count + Water.GraphicWavePoints.Count + i;
 			iTrioCount += 3;
 		}
+		System.Array.Clear(Triangles, iTrioCount, Triangles.Length - iTrioCount);
 	}
 
 	void PitchSound()

@@ -82,6 +82,7 @@ public class gkAdMobBannerManager : MonoBehaviour {
 		else {
 			Debug.LogWarning("" + typeof(gkAdMobBannerManager) + " is a singleton class.\n" +	"You can't instantiate it more than once.");
 			Destroy(gameObject);
+			return;
 		}
 		
 		if ( Application.platform == RuntimePlatform.IPhonePlayer ) {
@@ -106,10 +107,6 @@ public class gkAdMobBannerManager : MonoBehaviour {
 	}
 	
 	void _CreateAdBanner() {
-		if(Application.platform == RuntimePlatform.Android) {
-			return;
-		}
-		
 		if(gkAdRemoveAdsPlugin.adsRemoved) {
 			return;
 		}

@@ -22,6 +22,7 @@ public class gkGUIWrap : MonoBehaviour {
 		foreach(Transform rChild in transform) {
 			gkGUITransform rChildGUITransform = rChild.GetComponent<gkGUITransform>();
 			if(rChildGUITransform != null && rChild.gameObject.active) {
+				rChildGUITransform.UpdateSize();
 				f2Size.x = Mathf.Max(f2Size.x, rChildGUITransform.size.x);
 				f2Size.y += rChildGUITransform.size.y;
 			}

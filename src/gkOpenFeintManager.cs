@@ -28,6 +28,7 @@ public class gkOpenFeintManager : MonoBehaviour {
 			Debug.LogWarning(typeof(gkOpenFeintManager)+" is a singleton class.\n" + 
 				"You can't instantiate it more than once.");
 			Destroy(gameObject);
+			return;
 		}		
 		
 		m_oOpenFeintFacade = new OpenFeintFacade();

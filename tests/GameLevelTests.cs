@@ -1,5 +1,7 @@
 using System.Linq;
 using System.Text.RegularExpressions;
+using BeaverHost;
+using UnityEngine;
 using Xunit;
 
 namespace Beaver.Tests
@@ -19,6 +21,20 @@ namespace Beaver.Tests
 				oValues[i] = oMatches[i].Groups[1].Value;
 			}
 			return oValues;
+		}
+
+		/// The same start in this process, where the level's objects can be read.
+		private static void PlayHere()
+		{
+			UnityPlayer.Reset();
+			UnityPlayer.OpenPrefs(null);
+			UnityPlayer.SetSeed(1);
+			Levels.Register();
+			UnityPlayer.Start(0);
+			foreach(string sLine in c_sPlay.Split(';'))
+			{
+				Commands.Run(sLine);
+			}
 		}
 
 		private static int[] Bucks(string a_sOutput)
@@ -65,6 +81,36 @@ namespace Beaver.Tests
 				Assert.Equal(new string[] { "5", "4", "4" }, Shown(sOutput, @"BonusBomb\(Clone\): (\d+)"));
 				Assert.Equal(new string[] { "5", "4", "3" }, Shown(sOutput, @"BonusDynamite\(Clone\): (\d+)"));
 			}
+		}
+
+		[Fact]
+		public void TheDynamiteBonusIsActivatedByItsType()
+		{
+			PlayHere();
+			BonusManagerScript rBonusManager = GameObject.Find("Player").GetComponent<BonusManagerScript>();
+			rBonusManager.ActivateButton(BonusManagerScript.EBonusType.Dynamite);
+			Assert.False(rBonusManager.ListBonus[4].Usable);
+		}
+
+		[Fact]
+		public void ASpriteAnimationThatDoesNotLoopStopsOnItsLastFrame()
+		{
+			UnityPlayer.Reset();
+			GameObject rSprite = new GameObject("Sprite");
+			new GameObject("Graphic", typeof(MeshFilter)).transform.parent = rSprite.transform;
+			AnimPlayerScript rAnimation = rSprite.AddComponent<AnimPlayerScript>();
+			rAnimation.uvAnimationTileX = 4;
+			rAnimation.FirstFrame = 1;
+			rAnimation.LastFrame = 4;
+			rAnimation.loop = false;
+			Mesh rMesh = rSprite.transform.GetChild(0).GetComponent<MeshFilter>().mesh;
+			Commands.Run("wait 1");
+			// frames 1 to 3 of a sheet of 4 tiles: the last one begins at u 0.75
+			Assert.Equal(new Vector2(0.75f, 0.0f), rMesh.uv[2]);
+			rAnimation.ReInitAnim();
+			Assert.Equal(new Vector2(0.25f, 0.0f), rMesh.uv[2]);
+			rAnimation.SetAtLastFrame();
+			Assert.Equal(new Vector2(0.75f, 0.0f), rMesh.uv[2]);
 		}
 
 		[Fact]
@@ -115,6 +161,24 @@ namespace Beaver.Tests
 		}
 
 		[Fact]
+		public void ARetryPutsTheBackgroundPlansBackAtTheirDepths()
+		{
+			PlayHere();
+			float[] oDepths = PlanDepths();
+			foreach(string sLine in "wait 2;tap PauseButton(Clone);tap RetryPauseButton(Clone);wait 4".Split(';'))
+			{
+				Commands.Run(sLine);
+			}
+			Assert.Equal(new float[] { 40, 50, 60, 70, 100 }, oDepths);
+			Assert.Equal(oDepths, PlanDepths());
+		}
+
+		private static float[] PlanDepths()
+		{
+			return Enumerable.Range(0, 5).Select(i => GameObject.Find("PL0" + i + "-01").transform.position.z).ToArray();
+		}
+
+		[Fact]
 		public void ARetryShowsTheInterstitialAHelpClosedByATapOrByTimeAndAnAdEveryFifthTime()
 		{
 			using(HostRun oHost = new HostRun())
@@ -141,6 +205,10 @@ namespace Beaver.Tests
 					Regex.Matches(sOutput, @"\[admob\] banner (\w+)").Select(oMatch => oMatch.Groups[1].Value));
 				Assert.True(sOutput.IndexOf("[admob]") > sOutput.IndexOf("[level] 3 Game"));
 				Assert.Equal(new string[] { "282 62", "250 62" }, Touches(sOutput, "BonusSwitch(Clone)"));
+			}
+			using(HostRun oAndroid = new HostRun())
+			{
+				Assert.Contains("[admob] banner created phone320x50", oAndroid.Run(c_sPlay, "--platform Android"));
 			}
 		}
 

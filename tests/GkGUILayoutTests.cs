@@ -69,6 +69,15 @@ namespace Beaver.Tests
 			UnityPlayer.Step();
 			Assert.Equal(new Vector2(15, 4), oItems[0].size);
 			Assert.Equal(-4.0f, oItems[1].transform.localPosition.y);
+
+			// a description that wraps its own text: the item wraps the description's wrapped size
+			GameObject rDescription = oItems[0].transform.Find("Description").gameObject;
+			rDescription.AddComponent<gkGUIWrap>();
+			AddPart(rDescription, "Text", 5);
+			oItems[0].GetComponent<gkGUIWrap>().SetWrapperDirty();
+			oItems[0].SetDirtyGUI();
+			UnityPlayer.Step();
+			Assert.Equal(new Vector2(15, 6), oItems[0].size);
 		}
 
 		[Fact]

@@ -102,6 +102,24 @@ namespace Beaver.Tests
 			CloseStore();
 		}
 
+		[Fact]
+		public void DestroyedStoreViewsLeaveTheStoreEvents()
+		{
+			UnityPlayer.Reset();
+			VirtualStoreManager.onOpen = null;
+			VirtualStoreManager.onMenuBegin = new VirtualStoreManager.VirtualStoreManagerHandler[(int)VirtualStoreManager.EVirtualStoreMenu.Count];
+			VirtualStoreManager.onMenuEnd = new VirtualStoreManager.VirtualStoreManagerHandler[(int)VirtualStoreManager.EVirtualStoreMenu.Count];
+			GameObject rViews = new GameObject("Views", typeof(VirtualStoreActivationOnOpen), typeof(VirtualStoreBuyBucksButtonView), typeof(VirtualStoreNavigatorView),
+				typeof(VirtualStoreCategorySelectorView));
+			rViews.GetComponent<VirtualStoreCategorySelectorView>().backgroundRendererGameObject = new GameObject("Background");
+			// the category selector, once its menu has begun, waits for its end
+			VirtualStoreManager.onMenuBegin[(int)VirtualStoreManager.EVirtualStoreMenu.CategorySelector]();
+			Assert.NotNull(VirtualStoreManager.onOpen);
+			UnityPlayer.Reset();
+			Assert.Null(VirtualStoreManager.onOpen);
+			Assert.All(VirtualStoreManager.onMenuBegin.Concat(VirtualStoreManager.onMenuEnd), Assert.Null);
+		}
+
 		/** The store as the game makes it (with the purchases manager): inspector values set, the catalog imported, then woken; and its item list. **/
 		private void OpenStore()
 		{
