@@ -485,7 +485,7 @@ public class ItemManagerScript : MonoBehaviour {
 					TempGO = Factory.InstantiateCoin(Pos, Quaternion.identity, 0);
 					ItemScript m_Script = TempGO.GetComponent<ItemScript>();
 
-					TempGO.GetComponent<AnimPlayerScript>().FirstIndex = (int) ( (int) ( ListPattern[CurrentPattern][i].transform.position.x / 5  ) ) + 60;
+					TempGO.GetComponent<AnimPlayerScript>().FirstIndex = (int) ( ListPattern[CurrentPattern][i].transform.position.x / 5  ) + 60;
 
 					TempGO.transform.parent = Items.transform;
 					m_Script.Start();

@@ -309,7 +309,7 @@ public class PlayerScript : MonoBehaviour {
 		
 		transform.position = new Vector3(HorizontalPosition, VerticalPosition, 0f);
 		
-		Surf = (GameObject)Object.Instantiate(SurfPrefab) as GameObject;
+		Surf = (GameObject)Object.Instantiate(SurfPrefab);
 		Surf.transform.parent = gameObject.transform.GetChild(0);
 		
 		LoadBeaverTextures();

@@ -264,7 +264,7 @@ public class SkeletalImplementationScript : MonoBehaviour {
 		
 		if (AddBigElement % 3 == 0)   {
 			
-			Element = (GameObject)
+			Element =
            Factory.InstantiateElement(
                 new Vector3(Xposition, HeightElementsLocale, InstantiateZ),
                 Quaternion.identity);
@@ -303,7 +303,7 @@ public class SkeletalImplementationScript : MonoBehaviour {
 			ES.Big = true;
 		}
 		else {
-			Element = (GameObject)Factory.InstantiateSmallElement(new Vector3(Xposition, HeightElementsLocale, InstantiateZ), Quaternion.identity);
+			Element = Factory.InstantiateSmallElement(new Vector3(Xposition, HeightElementsLocale, InstantiateZ), Quaternion.identity);
 			int IndexTexture = ElementManager.GetIndexTexture(false);
 			
 			ES = Element.GetComponent<ElementScript>();

@@ -314,7 +314,7 @@ public class WaterLevel : MonoBehaviour {
 		Angle += FrequencySineWave * Time.deltaTime;
 		Angle = Angle % 360;
 		
-        NbBezierWavePoints = 20;
+        NbBezierWavePoints = WaveScript.mc_iGraphicWavePointsCount;
         Point1Bez = SineWaves[SineWaves.Count - 1].BaseCoord;
         Point2Bez = SineWaves[SineWaves.Count - 1].BaseCoord + new Vector3 (-8, -20, 0);
         Point3Bez = new Vector3(SineWaves[SineWaves.Count - 1].BaseCoord.x - 8, -40, 0);
@@ -394,7 +394,7 @@ public class WaterLevel : MonoBehaviour {
 		
         for (var i = 0; i < NbPoints; i++)
         {
-            coeff = 1.0f / NbPoints * (float)i;
+            coeff = 1.0f / NbPoints * i;
             Coord1 = Point1 * (Mathf.Pow((1 - coeff), 3));
             Coord2 = 3 * Point2 * coeff * (Mathf.Pow((1 - coeff), 2));
             Coord3 = 3 * Point3 * (1 - coeff) * (Mathf.Pow(coeff, 2));
@@ -432,12 +432,12 @@ public class WaterLevel : MonoBehaviour {
         ListPoints.Add(Point);
 
 		SinePoint sine = new SinePoint();
-		for (var i = 0; i <= 60; i++)
+		for (var i = 0; i < WaveScript.mc_iSinWaveCount; i++)
 		{
-			sine.BaseCoord.Set(-100 + i * 120.0f / 61.0f, Player.VerticalPosition, 0);
+			sine.BaseCoord.Set(-100 + i * 120.0f / WaveScript.mc_iSinWaveCount, Player.VerticalPosition, 0);
 			SineWaves.Add(sine);
 		}
-        var NbPoints = 20;
+        var NbPoints = WaveScript.mc_iGraphicWavePointsCount;
         Vector3 Point1Bez = SineWaves[SineWaves.Count - 1].BaseCoord;
         Vector3 Point2Bez = SineWaves[SineWaves.Count - 1].BaseCoord + new Vector3(-10, -20, 0);
         Vector3 Point3Bez = new Vector3(SineWaves[SineWaves.Count - 1].BaseCoord.x - 10, -40, 0);
