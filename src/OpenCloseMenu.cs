@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /** This behaviour must be on the store menu. **/
-[AddComponentMenu("Beaver/OpenCloseStore")]
+[AddComponentMenu("Beaver/OpenCloseMenu")]
 public class OpenCloseMenu : MonoBehaviour
 {
     public enum EActivationMode

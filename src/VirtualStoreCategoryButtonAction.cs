@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /** Button that brings the player to its category. **/
-[AddComponentMenu("VirtualStore/VirtualStoreReturnButtonAction")]
+[AddComponentMenu("VirtualStore/VirtualStoreCategoryButtonAction")]
 public class VirtualStoreCategoryButtonAction : gkActionBase
 {
     private VirtualStoreCategory m_rCategory = null;

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-[AddComponentMenu("GK/Ad/gkAdMobBannerManager")]
+[AddComponentMenu("GK/Ad/gkAdIAdBannerManager")]
 public class gkAdIAdBannerManager : MonoBehaviour {
 	public enum EAdBannerOrientationMode {
 		LandscapeDown,
